@@ -51,7 +51,7 @@ public class CircleColor : MonoBehaviour
                 int prev_skips = int.Parse(scoreLine[(i - 1) * 30 + 28]);
                 if (prev_levelsCleared + prev_skips >= levelsToClear && prev_levelsCleared >= levelsToClear - 5)
                 {
-                    lineChanger(1, "_SaveTime.txt", ((i - 1) * 30) + 26);
+                    lineChanger(1, "_SaveTime.txt", (i * 30) + 26);
                 }
                 else
                 {

@@ -17,6 +17,14 @@ public class WorldSelectTests
     }
 
     [Fact]
+    public void AWorldOpensInTheSaveWhenTheOneBeforeHasClearedEnoughLevels()
+    {
+        Scene.Start("WorldSelect", (26, "20"));
+        Assert.DoesNotContain("2.active: False", Game.Play(""));
+        Assert.Equal("1", Scene.Save[55]);
+    }
+
+    [Fact]
     public void EachWorldGetsItsRankColourAndText()
     {
         // world: levels cleared, score, levels with checkpoints

@@ -200,7 +200,7 @@ public static class Game
         var extras = Script<ExtrasMenu>("ExtrasMenu");
         extras.MainCanvas = new GameObject("MainCanvas");
 
-        // The list of canvas 0, which shows 3 of its buttons at a time
+        // The list of canvas 0: buttons 100 apart in a view 300 high
         var scroll = Script<ExtrasScroll>("ExtrasScroll");
         scroll.buttonHeight = 100;
         var view = new GameObject("ScrollView").AddComponent<RectTransform>();
@@ -223,8 +223,7 @@ public static class Game
             extras.CanvasList[i].SetActive(false);
             extras.firstButtonList.Add((i == 0 ? Find("Item0") : NewButton("Canvas" + i + "First", null)).GetComponent<Button>());
         }
-        Button first = Find("Canvas0Button").GetComponent<Button>();
-        return first;
+        return Find("Canvas0Button").GetComponent<Button>();
     }
 
     static GameObject NewButton(string name, Action click)

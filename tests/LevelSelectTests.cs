@@ -1,17 +1,13 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class LevelSelectTests
 {
     // World 2: level 1 slower than its time to beat, 2 within it, 3 within the expert time, 4 within the ultimate, 5 with checkpoints
-    static void StartWorld2WithTimes(params (int line, string value)[] more)
-    {
-        Scene.Start("World2", more);
-        string[] save = Scene.Save;
-        (save[30], save[31], save[32], save[33], save[34]) = ("40", "30", "27", "20", "CP");
-        File.WriteAllLines("_SaveTime.txt", save);
-    }
+    static void StartWorld2WithTimes(params (int line, string value)[] more) =>
+        Scene.Start("World2", more.Concat(new[] { (30, "40"), (31, "30"), (32, "27"), (33, "20"), (34, "CP") }).ToArray());
 
     [Fact]
     public void EachLevelGetsItsColourAndTheWorldItsLevelsAndScoreWrittenToTheSave()

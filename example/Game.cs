@@ -48,10 +48,12 @@ public static class Game
         int frames = 1;
         if (int.TryParse(command, out int count))
             frames = count;
+        else if (command == "select" && words.Length == 1)
+            EventSystem.current.currentSelectedGameObject = null; // a click on empty space
         else if (command == "select")
             Find(words[1]).GetComponent<Button>().Select();
         else if (command == "click")
-            EventSystem.current.currentSelectedGameObject.GetComponent<Button>().onClick?.Invoke();
+            EventSystem.current.currentSelectedGameObject?.GetComponent<Button>().onClick?.Invoke();
         else if (command == "touch")
         {
             // the physics' part: the player enters the trigger

@@ -151,7 +151,7 @@ public class CircleColor : MonoBehaviour
         }
 
         // Shows world score screen
-        if (int.Parse(EventSystem.current.currentSelectedGameObject.name) != _worldActive)
+        if (EventSystem.current.currentSelectedGameObject != null && int.Parse(EventSystem.current.currentSelectedGameObject.name) != _worldActive)
         {
             _worldActive = int.Parse(EventSystem.current.currentSelectedGameObject.name);
             int cleared = int.Parse(scoreLine[(_worldActive - 1) * 30 + 26]);

@@ -36,6 +36,8 @@ public class ExtrasScroll : MonoBehaviour
             return;
         }
 
+        lastSelected = selected;
+
         selectedRectTransform = selected.GetComponent<RectTransform>();
         
         if(selectedRectTransform.anchoredPosition.y < currentHeight - scrollRectTransform.rect.height){

@@ -46,6 +46,9 @@ public class LevelSelectTests
     public void SelectingALevelShowsItsNameTimesBannerAndPin()
     {
         StartWorld2WithTimes();
+        string[] ttbu = File.ReadAllLines("_TimeToBeatUltimate.txt");
+        ttbu[32] = "";
+        File.WriteAllLines("_TimeToBeatUltimate.txt", ttbu);
         var shown = Game.Play("select 4");
         Assert.Contains("nameLevel.text: Level 2-4", shown);
         Assert.Contains("pbLevel.text: 20", shown);
@@ -55,6 +58,8 @@ public class LevelSelectTests
         Assert.Contains("bgLevel.sprite: banner4", shown);
         Assert.Contains("ttbuBG.color: " + new Color(0.9f, 0.6f, 0, 1), shown);
         Assert.Contains("difficultyPin.sprite: pin1", shown);
+        Game.Play("select");
+        // level 3 has no ultimate time and is within the expert time
         Assert.Contains("bgLevel.sprite: banner3", Game.Play("select 3"));
         Assert.Contains("bgLevel.sprite: banner2", Game.Play("select 2"));
         Assert.Contains("bgLevel.sprite: banner1", Game.Play("select 1"));

@@ -43,6 +43,7 @@ public class WorldSelectTests
         Assert.Contains("scoreText.text: World score : 10/40", shown);
         Assert.Contains("worldBG.color: " + new Color(0, 1, 0, 0.3f), shown);
 
+        Game.Play("select");
         shown = Game.Play("select 3");
         Assert.Contains("scoreText.text: World score : 90/120", shown);
         Assert.Contains("worldBG.color: " + new Color(0.6f, 0.6f, 0.7f, 0.3f), shown);

@@ -191,7 +191,7 @@ public class LevelSelect : MonoBehaviour
         }
 
         // if the pointed level is changed
-        if (int.Parse(EventSystem.current.currentSelectedGameObject.name) != _levelActive)
+        if (EventSystem.current.currentSelectedGameObject != null && int.Parse(EventSystem.current.currentSelectedGameObject.name) != _levelActive)
         {
             // update the level
             _levelActive = int.Parse(EventSystem.current.currentSelectedGameObject.name);
@@ -256,7 +256,7 @@ public class LevelSelect : MonoBehaviour
                 ttbuBG.GetComponent<Image>().color = new Color(0.9f, 0.6f, 0f, 1f);
                 ttbuClock.GetComponent<Image>().color = new Color(1, 1, 1, 1f);
                 ttbuLevel.color = new Color(0, 0, 0, 1);
-                if (float.Parse(level) > float.Parse(timeToBeatU))
+                if (timeToBeatU == "" || float.Parse(level) > float.Parse(timeToBeatU))
                 {
                     bgLevel.GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.7f, 1f);
                     bgLevel.sprite = bannerspriteList[3];

@@ -10,8 +10,7 @@ public class CameraRenderRatio : MonoBehaviour
         // < à 16:9
         if (currentRatio < 16.0f / 9.0f)
         {
-            var gcd = Screen.width * 9 / 16;
-            Screen.SetResolution(Screen.width, gcd, true);
+            Screen.SetResolution(Screen.width, Screen.width * 9 / 16, true);
         }
         else
         {

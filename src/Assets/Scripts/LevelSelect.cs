@@ -198,20 +198,20 @@ public class LevelSelect : MonoBehaviour
 
             // get the level upgraded infos
             string difficultyStr = difficultyLine[(worldID - 1) * 30 + _levelActive - 1];
-            string level = pbLine[(worldID - 1) * 30 + _levelActive - 1];
+            string saveTime = pbLine[(worldID - 1) * 30 + _levelActive - 1];
             string timeToBeat = ttbLine[(worldID - 1) * 30 + _levelActive - 1];
             string timeToBeatE = ttbeLine[(worldID - 1) * 30 + _levelActive - 1];
             string timeToBeatU = ttbuLine[(worldID - 1) * 30 + _levelActive - 1];
 
             // set the level name and time
             nameLevel.text = levelLine[(worldID - 1) * 25 + _levelActive - 1];
-            pbLevel.text = level;
+            pbLevel.text = saveTime;
             ttbLevel.text = timeToBeat;
             ttbeLevel.text = timeToBeatE;
             ttbuLevel.text = timeToBeatU;
 
             //Change the colors if the time is beaten
-            if (level == "")
+            if (saveTime == "")
             {
                 bgLevel.GetComponent<Image>().color = new Color(0.8f, 0.8f, 0.8f, 1f);
                 bgLevel.sprite = bannerspriteList[0];
@@ -221,7 +221,7 @@ public class LevelSelect : MonoBehaviour
                 ttbuClock.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuLevel.color = new Color(0, 0, 0, 0f);
             }
-            else if (level =="CP")
+            else if (saveTime =="CP")
             {
                 bgLevel.GetComponent<Image>().color = new Color(0.5f, 0.5f, 1f, 1f);
                 bgLevel.sprite = bannerspriteList[0];
@@ -231,7 +231,7 @@ public class LevelSelect : MonoBehaviour
                 ttbuClock.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuLevel.color = new Color(0, 0, 0, 0f);
             }
-            else if (float.Parse(level) > float.Parse(timeToBeat))
+            else if (float.Parse(saveTime) > float.Parse(timeToBeat))
             {
                 bgLevel.GetComponent<Image>().color = new Color(0f, 0.7f, 0f, 1f);
                 bgLevel.sprite = bannerspriteList[1];
@@ -241,7 +241,7 @@ public class LevelSelect : MonoBehaviour
                 ttbuClock.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuLevel.color = new Color(0, 0, 0, 0f);
             }
-            else if (float.Parse(level) > float.Parse(timeToBeatE))
+            else if (float.Parse(saveTime) > float.Parse(timeToBeatE))
             {
                 bgLevel.GetComponent<Image>().color = new Color(0.4f, 0f, 0f, 1f);
                 bgLevel.sprite = bannerspriteList[2];
@@ -256,7 +256,7 @@ public class LevelSelect : MonoBehaviour
                 ttbuBG.GetComponent<Image>().color = new Color(0.9f, 0.6f, 0f, 1f);
                 ttbuClock.GetComponent<Image>().color = new Color(1, 1, 1, 1f);
                 ttbuLevel.color = new Color(0, 0, 0, 1);
-                if (timeToBeatU == "" || float.Parse(level) > float.Parse(timeToBeatU))
+                if (timeToBeatU == "" || float.Parse(saveTime) > float.Parse(timeToBeatU))
                 {
                     bgLevel.GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.7f, 1f);
                     bgLevel.sprite = bannerspriteList[3];

@@ -217,7 +217,7 @@ public class LevelSelect : MonoBehaviour
                 bgLevel.sprite = bannerspriteList[0];
 
                 // UltimateHolder
-                ttbuBG.GetComponent<Image>().color = new Color(0,0,0,0f); ;
+                ttbuBG.GetComponent<Image>().color = new Color(0,0,0,0f);
                 ttbuClock.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuLevel.color = new Color(0, 0, 0, 0f);
             }
@@ -227,7 +227,7 @@ public class LevelSelect : MonoBehaviour
                 bgLevel.sprite = bannerspriteList[0];
 
                 // UltimateHolder
-                ttbuBG.GetComponent<Image>().color = new Color(0, 0, 0, 0f); ;
+                ttbuBG.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuClock.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuLevel.color = new Color(0, 0, 0, 0f);
             }
@@ -237,7 +237,7 @@ public class LevelSelect : MonoBehaviour
                 bgLevel.sprite = bannerspriteList[1];
 
                 // UltimateHolder
-                ttbuBG.GetComponent<Image>().color = new Color(0, 0, 0, 0f); ;
+                ttbuBG.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuClock.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuLevel.color = new Color(0, 0, 0, 0f);
             }
@@ -247,7 +247,7 @@ public class LevelSelect : MonoBehaviour
                 bgLevel.sprite = bannerspriteList[2];
 
                 // UltimateHolder
-                ttbuBG.GetComponent<Image>().color = new Color(0, 0, 0, 0f); ;
+                ttbuBG.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuClock.GetComponent<Image>().color = new Color(0, 0, 0, 0f);
                 ttbuLevel.color = new Color(0, 0, 0, 0f);
             }

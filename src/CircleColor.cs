@@ -41,11 +41,11 @@ public class CircleColor : MonoBehaviour
         nameLine = System.IO.File.ReadAllLines(fileName2);
         for (int i = 0; i < buttonList.Count; i++)
         {
-            int cleared = int.Parse(scoreLine[i * 30 + 25]);
+            int opened = int.Parse(scoreLine[i * 30 + 25]);
             int levelsCleared = int.Parse(scoreLine[i * 30 + 26]);
             int score = int.Parse(scoreLine[i * 30 + 27]);
             int skips = int.Parse(scoreLine[i * 30 + 28]);
-            if (cleared == 0)
+            if (opened == 0)
             {
                 int prev_levelsCleared = int.Parse(scoreLine[(i - 1) * 30 + 26]);
                 int prev_skips = int.Parse(scoreLine[(i - 1) * 30 + 28]);

@@ -9,13 +9,19 @@ public class LevelSelectTests
     static void StartWorld2WithTimes(params (int line, string value)[] more) =>
         Scene.Start("World2", more.Concat(new[] { (30, "40"), (31, "30"), (32, "27"), (33, "20"), (34, "CP") }).ToArray());
 
+    // A level with no time in this data file
+    static void BlankLine(string file, int line)
+    {
+        string[] lines = File.ReadAllLines(file);
+        lines[line] = "";
+        File.WriteAllLines(file, lines);
+    }
+
     [Fact]
     public void EachLevelGetsItsColourAndTheWorldItsLevelsAndScoreWrittenToTheSave()
     {
         StartWorld2WithTimes();
-        string[] ttb = File.ReadAllLines("_TimeToBeat.txt");
-        ttb[35] = "";
-        File.WriteAllLines("_TimeToBeat.txt", ttb);
+        BlankLine("_TimeToBeat.txt", 35);
         var shown = Game.Play("");
         Assert.Contains("1.color: " + new Color(0, 0.7f, 0, 1), shown);
         Assert.Contains("2.color: " + new Color(0.4f, 0, 0, 1), shown);
@@ -46,9 +52,7 @@ public class LevelSelectTests
     public void SelectingALevelShowsItsNameTimesBannerAndPin()
     {
         StartWorld2WithTimes();
-        string[] ttbu = File.ReadAllLines("_TimeToBeatUltimate.txt");
-        ttbu[32] = "";
-        File.WriteAllLines("_TimeToBeatUltimate.txt", ttbu);
+        BlankLine("_TimeToBeatUltimate.txt", 32);
         var shown = Game.Play("select 4");
         Assert.Contains("nameLevel.text: Level 2-4", shown);
         Assert.Contains("pbLevel.text: 20", shown);
